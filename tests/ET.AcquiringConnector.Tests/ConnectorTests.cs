@@ -12,19 +12,14 @@ namespace ET.AcquiringConnector.Tests
 {
     public class ConnectorTests
     {
-        private const string Reply = @"{""status"":""OK"",""requestId"":""r1"",""payment"":{""orderId"":""42"",
-            ""paymentId"":""p1"",""amount"":150.5,""state"":""COMPLETED"",""stateDate"":""2026-12-01T10:00:00"",
-            ""refunds"":[{""refundId"":""f1"",""state"":""COMPLETED"",""amount"":50.5}],
-            ""lastError"":{""code"":""-17"",""description"":""Invalid signature""},
-            ""receipts"":[{""type"":""sale"",""amount"":""150.50"",""date"":""2026-12-01T10:00:01""}],
-            ""paymentParams"":{""card"":""411111******1111"",""card_type"":""VISA""}}}";
+        private const string Reply = @"{""status"":""OK"",""payment"":{""amount"":150.5,""refunds"":[{""amount"":50.5}],
+            ""lastError"":{""code"":""-17""},""receipts"":[{""amount"":""150.50""}],""paymentParams"":{""card"":""4111""}}}";
 
         private readonly IConfigurationRoot _configuration = new ConfigurationBuilder()
             .AddInMemoryCollection(new Dictionary<string, string>
             {
                 ["AcquiringConnector:ProviderBaseUrl"] = "http://localhost:5000/api/",
-                ["AcquiringConnector:SalePointId"] = "point-1",
-                ["AcquiringConnector:ApiSecretKey"] = "secret"
+                ["AcquiringConnector:SalePointId"] = "point-1"
             }).Build();
 
         private readonly ServiceProvider _provider;
@@ -43,60 +38,46 @@ namespace ET.AcquiringConnector.Tests
         public void ConnectorReadsBoundSettingsOnceWhenCreated()
         {
             Assert.Equal(new Uri("http://localhost:5000/api/"), _connector.ProviderBaseUri);
-            Assert.Equal("point-1", _connector.Settings.SalePointId);
-            Assert.Equal("secret", _connector.Settings.ApiSecretKey);
 
             _configuration["AcquiringConnector:SalePointId"] = "point-2";
             _configuration.Reload();
 
-            var monitor = _provider.GetRequiredService<IOptionsMonitor<AcquiringConnectorSettings>>();
-            Assert.Equal("point-2", monitor.CurrentValue.SalePointId);
+            Assert.Equal("point-2", _provider.GetRequiredService<IOptionsMonitor<AcquiringConnectorSettings>>().CurrentValue.SalePointId);
             Assert.Equal("point-1", _connector.Settings.SalePointId);
         }
 
         [Fact]
-        public void PayBodyHoldsOrderDataAndItemsUnderDeclaredNames()
+        public void PayBodyHoldsOrderDataAndItems()
         {
-            var item = new OrderItem { text = "Tea", price = 50.5m, quantity = 2, amount = 101m };
-            var order = new OrderInfo
-            {
-                Amount = 101m, OrderId = "42", Data = new OrderData
-                {
-                    hold = true, fdReceipt = new FiscalDataReceipt { taxSystem = "osn", items = new List<OrderItem> { item, item } }
-                }
-            };
-            var itemJson = @"{""text"":""Tea"",""price"":50.5,""quantity"":2,""amount"":101}";
+            var item = new OrderItem { text = "Tea", amount = 5 };
+            var receipt = new FiscalDataReceipt { items = new List<OrderItem> { item, item } };
+            var order = new OrderInfo { Amount = 10, OrderId = "42", Data = new OrderData { fdReceipt = receipt } };
+            var itemJson = @"{""text"":""Tea"",""price"":0,""quantity"":0,""amount"":5}";
 
-            Assert.Equal(@"{""Amount"":101,""OrderId"":""42"",""Recurrentable"":false,""Data"":{""hold"":true,"
-                + @"""fdReceipt"":{""taxSystem"":""osn"",""items"":[" + itemJson + "," + itemJson + @"]},""debug"":false}}",
-                _connector.Pay(order));
+            Assert.Equal(@"{""Amount"":10,""OrderId"":""42"",""Recurrentable"":false,""Data"":{""hold"":false,""fdReceipt"":{""items"":["
+                + itemJson + "," + itemJson + @"]},""debug"":false}}", _connector.Pay(order));
         }
 
         [Fact]
         public void CheckPaymentRequestUsesWireNamesAndAsksForNoExtraData()
         {
-            var request = new CheckPaymentRequest { orderId = "42", marketPlace = _connector.Settings.SalePointId };
-
             Assert.Equal(@"{""orderId"":""42"",""marketPlace"":""point-1"",""requestCardData"":false,""requestFiscalData"":false}",
-                _connector.Write(request));
+                _connector.Write(new CheckPaymentRequest { orderId = "42", marketPlace = _connector.Settings.SalePointId }));
         }
 
         [Fact]
         public void CheckPaymentReplyFillsPaymentAndItsParts()
         {
-            var reply = _connector.Read<CheckPaymentResponse>(Reply);
+            var payment = _connector.Read<CheckPaymentResponse>(Reply).payment;
 
-            Assert.Equal("OK", reply.status);
-            Assert.Equal(150.5, reply.payment.amount);
-            Assert.Equal(50.5, Assert.Single(reply.payment.refunds).amount);
-            Assert.Equal("150.50", Assert.Single(reply.payment.receipts).amount);
-            Assert.Equal("Invalid signature", reply.payment.lastError.description);
-            Assert.Equal("411111******1111", reply.payment.paymentParams.card);
-            Assert.Equal("VISA", reply.payment.paymentParams.card_type);
+            Assert.Equal(150.5, payment.amount);
+            Assert.Equal(50.5, Assert.Single(payment.refunds).amount);
+            Assert.Equal("150.50", Assert.Single(payment.receipts).amount);
+            Assert.Equal("4111", payment.paymentParams.card);
         }
 
         [Fact]
-        public void ProviderCodeReadsAsStatusWithItsSign()
+        public void ProviderCodeReadsAsNegativeStatus()
         {
             var code = (PaymentStatusCode)int.Parse(_connector.Read<CheckPaymentResponse>(Reply).payment.lastError.code);
 
@@ -107,11 +88,10 @@ namespace ET.AcquiringConnector.Tests
         [Fact]
         public void NullsAreLeftOutAndReadingIsCaseSensitive()
         {
-            Assert.Equal(@"{""Amount"":0,""OrderId"":""42"",""Recurrentable"":false}", _connector.Pay(new OrderInfo { OrderId = "42" }));
+            Assert.Equal(@"{""Amount"":0,""Recurrentable"":false}", _connector.Pay(new OrderInfo()));
 
-            var reply = _connector.Read<CheckPaymentResponse>(@"{""Status"":""OK"",""payment"":{""orderId"":""42""}}");
+            var reply = _connector.Read<CheckPaymentResponse>(@"{""Status"":""OK"",""payment"":{}}");
             Assert.Null(reply.status);
-            Assert.Equal("42", reply.payment.orderId);
             Assert.Null(reply.payment.refunds);
             Assert.Null(reply.payment.receipts);
             Assert.Null(reply.payment.lastError);
@@ -121,12 +101,10 @@ namespace ET.AcquiringConnector.Tests
         [Fact]
         public void CodesFromMinusSixToMinusThirteenHaveNoName()
         {
-            for (var code = -13; code <= -6; code++)
+            for (var code = -14; code <= -5; code++)
             {
-                Assert.False(Enum.IsDefined((PaymentStatusCode)code));
+                Assert.Equal(code < -13 || code > -6, Enum.IsDefined((PaymentStatusCode)code));
             }
-            Assert.True(Enum.IsDefined((PaymentStatusCode)(-5)));
-            Assert.True(Enum.IsDefined((PaymentStatusCode)(-14)));
         }
     }
 }

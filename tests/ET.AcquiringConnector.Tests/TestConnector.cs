@@ -13,9 +13,9 @@ namespace ET.AcquiringConnector.Tests
         {
         }
 
-        public override string PayEndpoint { get; set; } = "pay";
-        public override string CheckPaymentEndpoint { get; set; } = "check";
-        public override string RefundEndpoint { get; set; } = "refund";
+        public override string PayEndpoint { get; set; }
+        public override string CheckPaymentEndpoint { get; set; }
+        public override string RefundEndpoint { get; set; }
         public override void SuccessPaymentHandler() { }
         public override void FailedPaymentHandler() { }
         public override string Pay(OrderInfo orderInfo) => Write(orderInfo);
